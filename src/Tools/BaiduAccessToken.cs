@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
@@ -23,7 +24,7 @@ namespace Tools
         public static string GetAccessToken()
         {
             string ini_file = @"D:\A\baidu.ini";
-            String url = "https://aip.baidubce.com/oauth/2.0/token?grant_type=client_credentials&client_id=" + clientId + "&client_secret=" + clientSecret;
+            String url = ConfigurationManager.AppSettings["AccessTokenUrl"] + "?grant_type=client_credentials&client_id=" + clientId + "&client_secret=" + clientSecret;
             WebClient http = new WebClient();
             var content = http.DownloadString(url);
             var json = JObject.Parse(content.ToString());
