@@ -314,9 +314,9 @@ class Session
             types[i] = reader.GetFieldType(i);
             w.Write(0);
             w.Write((ushort)1); // nullable
-            if (types[i] == typeof(int) || types[i] == typeof(short) || types[i] == typeof(long))
+            if (IntegerSize(types[i]) > 0)
             {
-                w.Write(new byte[] { 0x26, (byte)(types[i] == typeof(long) ? 8 : 4) });
+                w.Write(new byte[] { 0x26, (byte)IntegerSize(types[i]) });
             }
             else if (types[i] == typeof(decimal))
             {
@@ -349,16 +349,12 @@ class Session
 
     static void Value(BinaryWriter w, Type type, byte scale, object value)
     {
-        if (type == typeof(int) || type == typeof(short) || type == typeof(long))
+        if (IntegerSize(type) > 0)
         {
-            w.Write((byte)(value is DBNull ? 0 : type == typeof(long) ? 8 : 4));
-            if (type == typeof(long) && !(value is DBNull))
+            w.Write((byte)(value is DBNull ? 0 : IntegerSize(type)));
+            if (!(value is DBNull))
             {
-                w.Write((long)value);
-            }
-            else if (!(value is DBNull))
-            {
-                w.Write(Convert.ToInt32(value));
+                w.Write(BitConverter.GetBytes(Convert.ToInt64(value)), 0, IntegerSize(type));
             }
         }
         else if (type == typeof(decimal))
@@ -392,6 +388,12 @@ class Session
             }
             w.Write(0);
         }
+    }
+
+    // INTN of 4 bytes for int and smallint, 8 for bigint; 0 for other types.
+    static int IntegerSize(Type type)
+    {
+        return type == typeof(long) ? 8 : type == typeof(int) || type == typeof(short) ? 4 : 0;
     }
 
     // ENVCHANGE; unit 2 gives lengths in characters, 1 in bytes.
