@@ -97,8 +97,7 @@ public class DatabaseTests
     {
         string brand = Unique("not-a-number");
         Assert.Equal(0, Model.insertModelinfo(new[] { Unique("model"), "", "", "", brand, "", "" }));
-        string log = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", "CenterDepot.log"));
-        Assert.Matches("DEBUG Common.Model .*" + brand, log);
+        Assert.Matches("DEBUG Common.Model .*" + brand, LogTests.Log("CenterDepot.log"));
     }
 
     [Fact]

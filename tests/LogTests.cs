@@ -4,7 +4,8 @@ using Xunit;
 
 public class LogTests
 {
-    static string Log(string name)
+    // The text of a log file in Log/ beside the tests; empty where it is not written yet.
+    internal static string Log(string name)
     {
         string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log", name);
         return File.Exists(path) ? File.ReadAllText(path) : "";
