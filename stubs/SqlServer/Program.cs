@@ -230,7 +230,6 @@ class Session
 
     void Transaction(BinaryWriter w, int request)
     {
-        byte[] id = BitConverter.GetBytes(transactionId);
         if (request == 5) // TM_BEGIN_XACT
         {
             transaction = Connection(database).BeginTransaction();
@@ -247,7 +246,7 @@ class Session
                 transaction.Rollback();
             }
             transaction = null;
-            Env(w, (byte)(request == 7 ? 9 : 10), new byte[0], id, 1);
+            Env(w, (byte)(request == 7 ? 9 : 10), new byte[0], BitConverter.GetBytes(transactionId), 1);
         }
         Done(w, 0xFD, 0, 0, 0);
     }
