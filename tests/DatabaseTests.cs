@@ -155,6 +155,12 @@ public class DatabaseTests
         Picture.Common.updatePicByteToData(other, id);
         Assert.Equal(File.ReadAllBytes(other), ByteImage.getImage(model, 3));
         Assert.Equal(File.ReadAllBytes(other), ByteImage.getImage(model.ToString(), 3));
+        // More fetches than the connection pool holds (100): each must give its connection back.
+        for (int i = 0; i < 101; i++)
+        {
+            ByteImage.getImage(model, 3);
+            ByteImage.getImage(model.ToString(), 3);
+        }
     }
 
     [Fact]

@@ -53,7 +53,7 @@ namespace Picture
             // Counting first lets a missing picture return null without opening a reader.
             if (SqlHelper.ExecuteScalar(count) != "0")
             {
-                SqlDataReader reader = SqlHelper.ExecuteReader(sql);//SQL语句
+                using (SqlDataReader reader = SqlHelper.ExecuteReader(sql))//SQL语句
                 if (reader.Read())//表中是否存在数据
                 {
                     // A NULL ImageData fails this cast. With several matching rows only the first
@@ -84,7 +84,7 @@ namespace Picture
             string count = "SELECT COUNT(a.PicID) FROM dbo.T_Picture a WHERE a.CarModelID='" + modelid + "' AND a.PicType='" + pictype + "'";
             if (SqlHelper.ExecuteScalar(count) != "0")
             {
-                SqlDataReader reader = SqlHelper.ExecuteReader(sql);//SQL语句
+                using (SqlDataReader reader = SqlHelper.ExecuteReader(sql))//SQL语句
                 if (reader.Read())//表中是否存在数据
                 {
                     byte[] data = (byte[])reader["ImageData"];//返回二进制流 
