@@ -19,6 +19,10 @@ namespace Picture
                 string[] filename = Directory.GetFiles(targetPath, "*.jpg");
                 foreach (var picPath in filename)
                 {
+                    if (img != null)
+                    {
+                        img.Dispose();
+                    }
                     img = Image.FromFile(picPath);
                     int width, height;
                     if (sort == 1)      //按比例缩小
@@ -132,18 +136,36 @@ namespace Picture
             Graphics graphics = null;
             if (sizeint < 1)
             {
-                string savePicPath = string.Format(@"{0}\{1}{2}", savePath, Path.GetFileNameWithoutExtension(picPath) + "_s", Path.GetExtension(picPath)); //拼接保存路径
+                try
+                {
+                    string savePicPath = string.Format(@"{0}\{1}{2}", savePath, Path.GetFileNameWithoutExtension(picPath) + "_s", Path.GetExtension(picPath)); //拼接保存路径
 
-                image = Image.FromFile(picPath);
-                int width = (int)image.Width;
-                int hight = (int)image.Height;
-                bitmap = new Bitmap(width, hight); //宽度、高度
-                graphics = Graphics.FromImage(bitmap);
-                graphics.Clear(Color.White);//画布颜色
-                graphics.DrawImage(image, new Rectangle(0, 0, width, hight), new Rectangle(0, 0, image.Size.Width, image.Size.Height), GraphicsUnit.Pixel);    //绘图
-                graphics.Flush();//将缓存内的数据 写入图片
+                    image = Image.FromFile(picPath);
+                    int width = (int)image.Width;
+                    int hight = (int)image.Height;
+                    bitmap = new Bitmap(width, hight); //宽度、高度
+                    graphics = Graphics.FromImage(bitmap);
+                    graphics.Clear(Color.White);//画布颜色
+                    graphics.DrawImage(image, new Rectangle(0, 0, width, hight), new Rectangle(0, 0, image.Size.Width, image.Size.Height), GraphicsUnit.Pixel);    //绘图
+                    graphics.Flush();//将缓存内的数据 写入图片
 
-                bitmap.Save(savePicPath, System.Drawing.Imaging.ImageFormat.Jpeg);//保存图片 
+                    bitmap.Save(savePicPath, System.Drawing.Imaging.ImageFormat.Jpeg);//保存图片 
+                }
+                finally
+                {
+                    if (image != null)
+                    {
+                        image.Dispose();
+                    }
+                    if (graphics != null)
+                    {
+                        graphics.Dispose();
+                    }
+                    if (bitmap != null)
+                    {
+                        bitmap.Dispose();
+                    }
+                }
 
                 return true;
             }
