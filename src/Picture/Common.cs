@@ -196,14 +196,28 @@ namespace Picture
             Bitmap bitmap = null;
             Graphics graphics = null;
 
-            image = Image.FromFile(path);
+            try
+            {
+                image = Image.FromFile(path);
 
-            bitmap = new Bitmap(width, hight);
-            graphics = Graphics.FromImage(bitmap);
+                bitmap = new Bitmap(width, hight);
+                graphics = Graphics.FromImage(bitmap);
 
-            graphics.Clear(Color.White);//画布颜色
-            graphics.DrawImage(image, new Rectangle(0, 0, width, hight), new Rectangle(0, 0, image.Size.Width, image.Size.Height), GraphicsUnit.Pixel);    //绘图
-            graphics.Flush();//将缓存内的数据 写入图片
+                graphics.Clear(Color.White);//画布颜色
+                graphics.DrawImage(image, new Rectangle(0, 0, width, hight), new Rectangle(0, 0, image.Size.Width, image.Size.Height), GraphicsUnit.Pixel);    //绘图
+                graphics.Flush();//将缓存内的数据 写入图片
+            }
+            finally
+            {
+                if (graphics != null)
+                {
+                    graphics.Dispose();
+                }
+                if (image != null)
+                {
+                    image.Dispose();
+                }
+            }
 
             return bitmap;
         }
