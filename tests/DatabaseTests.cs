@@ -196,6 +196,7 @@ public class DatabaseTests
         Assert.Null(Model.getModel(none, 0));
         Assert.False(ByteImage.imageIsNotNull("-1", 1));
         Assert.Null(ByteImage.getImage(-1, 1));
+        Assert.Null(Picture.Common.getDataPiccture("-1", "1"));
         Assert.False(Picture.Common.PIcIsNull(-1, 1));
         Assert.Null(Picture.Common.getPictureInfo(-1, "1"));
     }

@@ -247,9 +247,12 @@ namespace Picture
         //获取二进制流图片到数据库
         public static Image getDataPiccture(string modelid, string pictype)
         {
-            // pictype must be numeric. With no matching picture the null array makes the
-            // MemoryStream throw.
+            // pictype must be numeric. With no matching picture there is no image: null.
             byte[] result = ByteImage.getImage(modelid, Convert.ToInt32(pictype));//二进制流转换  
+            if (result == null)
+            {
+                return null;
+            }
             // The stream stays open because GDI+ needs it for the lifetime of an Image made by
             // FromStream.
             MemoryStream stream = new MemoryStream(result);//用io来转  
