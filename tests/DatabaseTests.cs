@@ -176,8 +176,10 @@ public class DatabaseTests
             noise.Save(path, ImageFormat.Png);
         }
         Assert.True(new FileInfo(path).Length > 8000);
-        int model = AddModel(Unique("large"));
+        string name = Unique("large");
+        int model = AddModel(name);
         Picture.Common.insertPicByteToData(path, model, 1, "large.png");
+        Assert.Equal("", Picture.Common.modelPicUrl(name, 1));
 
         using (Bitmap stored = new Bitmap(path))
         using (Bitmap loaded = new Bitmap(Picture.Common.getDataPiccture(model.ToString(), "1")))
@@ -197,6 +199,7 @@ public class DatabaseTests
         Assert.False(ByteImage.imageIsNotNull("-1", 1));
         Assert.Null(ByteImage.getImage(-1, 1));
         Assert.Null(Picture.Common.getDataPiccture("-1", "1"));
+        Assert.Equal("", Picture.Common.modelPicUrl(none, 1));
         Assert.False(Picture.Common.PIcIsNull(-1, 1));
         Assert.Null(Picture.Common.getPictureInfo(-1, "1"));
     }

@@ -146,9 +146,10 @@ namespace Picture
             // LIKE '%model' matches models ending with the text. % or _ inside model still act as
             // wildcards.
             string sql = "SELECT a.FileName FROM dbo.T_Picture a JOIN dbo.T_Model b ON a.CarModelID=b.ID AND a.PicType='" + type + "' AND b.Model LIKE '%" + EscapeSql(model) + "'";
-            // Drops the first 21 characters of the stored file name. Throws when the name is
-            // shorter.
-            string Path = SqlHelper.ExecuteScalar(sql).Remove(0,21);
+            // Drops the first 21 characters of the stored file name: "" when there is no picture
+            // or the name is shorter.
+            string Path = SqlHelper.ExecuteScalar(sql) ?? "";
+            Path = Path.Remove(0, Math.Min(21, Path.Length));
             StringBuilder sb = new StringBuilder();
             sb.Append(Path);
             return sb.ToString();
