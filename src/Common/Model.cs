@@ -179,16 +179,17 @@ namespace Common
         /// 删除型号信息
         /// </summary>
         /// <param name="modelID"></param>
-        public static void deleteModel(string modelID)
+        public static int deleteModel(string modelID)
         {
             string sql_delete_modelinfo = "DELETE dbo.T_Model  WHERE dbo.T_Model.ID='" + EscapeSql(modelID) + "'";
             try
             {
-                Tools.SqlHelper.ExecuteSql(sql_delete_modelinfo);
+                return Tools.SqlHelper.ExecuteSql(sql_delete_modelinfo);
             }
             catch (Exception ex)
             {
                 log.Debug(ex.Message);
+                return 0;
             }
         }
         /// <summary>
