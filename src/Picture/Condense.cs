@@ -141,8 +141,8 @@ namespace Picture
                     string savePicPath = string.Format(@"{0}\{1}{2}", savePath, Path.GetFileNameWithoutExtension(picPath) + "_s", Path.GetExtension(picPath)); //拼接保存路径
 
                     image = Image.FromFile(picPath);
-                    int width = (int)image.Width;
-                    int hight = (int)image.Height;
+                    int width = image.Width;
+                    int hight = image.Height;
                     bitmap = new Bitmap(width, hight); //宽度、高度
                     graphics = Graphics.FromImage(bitmap);
                     graphics.Clear(Color.White);//画布颜色

@@ -27,7 +27,7 @@ namespace Tools
             String url = ConfigurationManager.AppSettings["AccessTokenUrl"] + "?grant_type=client_credentials&client_id=" + clientId + "&client_secret=" + clientSecret;
             WebClient http = new WebClient();
             var content = http.DownloadString(url);
-            var json = JObject.Parse(content.ToString());
+            var json = JObject.Parse(content);
 
             // A response without "access_token", such as an error body, throws here.
             string access_token = json["access_token"].ToString();
