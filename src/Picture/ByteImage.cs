@@ -27,7 +27,6 @@ namespace Picture
 
         public static bool imageIsNotNull(string modelid, int pictype)
         {
-            string sql = "SELECT a.ImageData FROM dbo.T_Picture a WHERE a.CarModelID='" + Common.EscapeSql(modelid) + "' AND a.PicType='" + pictype + "'";
             string count = "SELECT COUNT(a.PicID) FROM dbo.T_Picture a WHERE a.CarModelID='" + Common.EscapeSql(modelid) + "' AND a.PicType='" + pictype + "'";
             // The count arrives as text, so it is compared with the string "0".
             if (SqlHelper.ExecuteScalar(count) != "0")

@@ -185,7 +185,6 @@ namespace Picture
         }
         public static string getImageSize(Image image)
         {
-            image.Size.ToString();
             // Size.ToString gives the form "{Width=640, Height=480}".
             return image.Size.ToString();
 
