@@ -66,8 +66,8 @@ namespace Common
         /// <returns></returns>
         public static DataTable getPicType()
         {
-            string sql_getBrand = "SELECT a.PicID,a.PicType FROM dbo.T_PictureType a";
-            return Tools.SqlHelper.ExecuteDt(sql_getBrand);
+            string sql_getPicType = "SELECT a.PicID,a.PicType FROM dbo.T_PictureType a";
+            return Tools.SqlHelper.ExecuteDt(sql_getPicType);
         }
         /// <summary>
         /// 获取型号信息

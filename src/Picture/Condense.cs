@@ -130,11 +130,11 @@ namespace Picture
         /// </summary>
         public bool shengcheng(string picPath, string savePath, string size)
         {
-            double sizeint = Convert.ToDouble(size);
+            double sizeValue = Convert.ToDouble(size);
             Image image = null;
             Bitmap bitmap = null;
             Graphics graphics = null;
-            if (sizeint < 1)
+            if (sizeValue < 1)
             {
                 try
                 {
@@ -177,8 +177,8 @@ namespace Picture
 
                     image = Image.FromFile(picPath);
                     // Convert.ToInt32 rounds, e.g. 100 * 20 / 15 = 133.33 gives 133.
-                    int width = Convert.ToInt32(image.Width * sizeint / 15);
-                    int hight = Convert.ToInt32(image.Height * sizeint / 15);
+                    int width = Convert.ToInt32(image.Width * sizeValue / 15);
+                    int hight = Convert.ToInt32(image.Height * sizeValue / 15);
                     bitmap = new Bitmap(width, hight); //宽度、高度
                     graphics = Graphics.FromImage(bitmap);
                     graphics.Clear(Color.White);//画布颜色
