@@ -28,6 +28,8 @@ listener.Start();
 while (true)
 {
     TcpClient client = listener.AcceptTcpClient();
+    // Each reply is written in pieces; without NoDelay every request waits for a delayed ACK.
+    client.NoDelay = true;
     _ = Task.Run(() => new Session(null).Serve(client));
 }
 
